@@ -26,7 +26,7 @@ namespace Game.Graphics
 
 		public override void _Process(double delta)
 		{
-			DebugPlayerAnimationStatus currentStatus = DebugPlayerAnimationStatus.nulled;
+			DebugPlayerAnimationStatus currentStatus = player.DebugAnimStatus;
 			switch (currentStatus)
 			{
 				case DebugPlayerAnimationStatus.newalk:
@@ -64,9 +64,9 @@ namespace Game.Graphics
 						// timer 0.25 leaves 0.05.
 						frameTimer = Mathf.PosMod(frameTimer, idleFrameDelay);
 						// so it doesn't repeat the same frame
-						int placeHolder = (int)(GD.Randi() % 5);
-						// With current column 2, a roll of 2 becomes 3 and 4 wraps to 0, so column
-						// 2 cannot repeat.
+						int placeHolder = (int)(GD.Randi() % 4);
+						// Rolls among the four other columns: with current column 2, a roll of 2
+						// becomes 3 and 3 becomes 4, so column 2 cannot repeat.
 						placeHolder = placeHolder >= targetSprite.FrameCoords.X ? (placeHolder + 1) % 5 : placeHolder;
 						targetSprite.FrameCoords = new(placeHolder, 0);
 					}

@@ -28,10 +28,10 @@ namespace Game.Graphics.Animation {
 		private int curFrame = 0;
 		private double animationTimer = 0;
 		/// <summary>
-		/// Starts as idleS, so if the player also starts as idleS the first frame assigns no
-		/// texture.
+		/// Starts as no status, so the first frame always assigns the texture of the status the
+		/// player starts in.
 		/// </summary>
-		private PlayerAnimationStatus lastStatus = PlayerAnimationStatus.idleS;
+		private PlayerAnimationStatus? lastStatus = null;
 
 		public override void _Process(double delta) {
 			if (InstanceManager.Player.AnimStatus != lastStatus) {

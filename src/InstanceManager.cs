@@ -1,0 +1,7 @@
+namespace Game
+{
+	public static class InstanceManager
+	{
+		public static PlayerController Player { get; set; }
+	}
+}
