@@ -64,11 +64,11 @@ namespace Game.Graphics
 						// timer 0.25 leaves 0.05.
 						frameTimer = Mathf.PosMod(frameTimer, idleFrameDelay);
 						// so it doesn't repeat the same frame
-						int placeHolder = (int)(GD.Randi() % 4);
+						int idleColumn = (int)(GD.Randi() % 4);
 						// Rolls among the four other columns: with current column 2, a roll of 2
 						// becomes 3 and 3 becomes 4, so column 2 cannot repeat.
-						placeHolder = placeHolder >= targetSprite.FrameCoords.X ? (placeHolder + 1) % 5 : placeHolder;
-						targetSprite.FrameCoords = new(placeHolder, 0);
+						idleColumn = idleColumn >= targetSprite.FrameCoords.X ? (idleColumn + 1) % 5 : idleColumn;
+						targetSprite.FrameCoords = new(idleColumn, 0);
 					}
 					break;
 				case DebugPlayerAnimationStatus.nwalk:
